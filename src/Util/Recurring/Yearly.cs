@@ -1,0 +1,37 @@
+using System;
+using System.Xml.Serialization;
+namespace Veltevik.Util.Recurring
+{
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
+    public class Yearly : RuleModifier
+    {
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType = "integer")]
+        public string DayCount;
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType = "integer")]
+        public string Month;
+
+        public Yearly()
+        {
+        }
+
+        protected override double GetDaysIncrement(System.DateTime last)
+        {
+            if (DateTime.IsLeapYear(last.Year + 1))
+            {
+                return 366;
+            }
+            return 365;
+        }
+
+        protected override System.DateTime GetNextDate(int day_unused, int month_unused, int year)
+        {
+            int month = int.Parse(Month);
+            int day = int.Parse(DayCount);
+            return new System.DateTime(year, month, day);
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Xml.Serialization;
+namespace Veltevik.Util.Recurring
+{
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
+    public class YearlyDay : RuleModifier
+    {
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType = "integer")]
+        public string Month;
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType = "integer")]
+        public string WeekCount; // weeks enums
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType = "integer")]
+        public string Day; // day enums
+
+        public YearlyDay()
+        {
+        }
+
+        protected override double GetDaysIncrement(System.DateTime last)
+        {
+            if (DateTime.IsLeapYear(last.Year + 1))
+            {
+                return 366;
+            }
+            return 365;
+        }
+
+        protected override System.DateTime GetNextDate(int day_unused, int month_unused, int year)
+        {
+            int month = int.Parse(Month);
+
+            int weeksnumber = GetWeekNumber(WeekCount.ToString());
+            DayOfWeek[] days = GetDays(Day.ToString());
+
+            return GetDateTimeByWeekNumber(days, weeksnumber, month, year);
+        }
+    }
+}
