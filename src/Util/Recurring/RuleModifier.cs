@@ -286,12 +286,13 @@ namespace Veltevik.Util.Recurring
             return null;
         }
         /// <summary>
-        /// Only the first specific weekday in days decides, not the nearest one. EVERYDAY, WORKDAYS
-        /// and WEEKENDDAYS entries are skipped, and 1 is returned when none is found. Example: days
-        /// {MONDAY, FRIDAY} from a Tuesday gives 6, though Friday is 3 days away.
+        /// The nearest specific weekday in days decides. EVERYDAY, WORKDAYS and WEEKENDDAYS
+        /// entries are skipped, and 1 is returned when none is found. Example: days
+        /// {MONDAY, FRIDAY} from a Tuesday gives 3.
         /// </summary>
         protected double GetDaysIncrementByDay(DAYS[] days, DateTime last)
         {
+            int nearest = 0;
 
             foreach (DAYS day in days)
             {
@@ -303,47 +304,54 @@ namespace Veltevik.Util.Recurring
                             TimeSpan nextspan = nextdate - last;
                             // Both dates share the time of day, so Days is the exact whole-day
                             // gap.
-                            return nextspan.Days;
+                            if (nearest == 0 || nextspan.Days < nearest) nearest = nextspan.Days;
+                            break;
                         }
                     case DAYS.MONDAY:
                         {
                             DateTime nextdate = FindNext(last, DayOfWeek.Monday);
                             TimeSpan nextspan = nextdate - last;
-                            return nextspan.Days;
+                            if (nearest == 0 || nextspan.Days < nearest) nearest = nextspan.Days;
+                            break;
                         }
                     case DAYS.TUESDAY:
                         {
                             DateTime nextdate = FindNext(last, DayOfWeek.Tuesday);
                             TimeSpan nextspan = nextdate - last;
-                            return nextspan.Days;
+                            if (nearest == 0 || nextspan.Days < nearest) nearest = nextspan.Days;
+                            break;
                         }
                     case DAYS.WEDNESDAY:
                         {
                             DateTime nextdate = FindNext(last, DayOfWeek.Wednesday);
                             TimeSpan nextspan = nextdate - last;
-                            return nextspan.Days;
+                            if (nearest == 0 || nextspan.Days < nearest) nearest = nextspan.Days;
+                            break;
                         }
                     case DAYS.THURSDAY:
                         {
                             DateTime nextdate = FindNext(last, DayOfWeek.Thursday);
                             TimeSpan nextspan = nextdate - last;
-                            return nextspan.Days;
+                            if (nearest == 0 || nextspan.Days < nearest) nearest = nextspan.Days;
+                            break;
                         }
                     case DAYS.FRIDAY:
                         {
                             DateTime nextdate = FindNext(last, DayOfWeek.Friday);
                             TimeSpan nextspan = nextdate - last;
-                            return nextspan.Days;
+                            if (nearest == 0 || nextspan.Days < nearest) nearest = nextspan.Days;
+                            break;
                         }
                     case DAYS.SATURDAY:
                         {
                             DateTime nextdate = FindNext(last, DayOfWeek.Saturday);
                             TimeSpan nextspan = nextdate - last;
-                            return nextspan.Days;
+                            if (nearest == 0 || nextspan.Days < nearest) nearest = nextspan.Days;
+                            break;
                         }
                 }
             }
-            return 1;
+            return nearest > 0 ? nearest : 1;
         }
 
         /// <summary>

@@ -20,11 +20,7 @@ namespace Veltevik.Util.Recurring
 
         protected override double GetDaysIncrement(System.DateTime last)
         {
-            if (DateTime.IsLeapYear(last.Year + 1))
-            {
-                return 366;
-            }
-            return 365;
+            return (last.AddYears(1) - last).Days;
         }
 
         protected override System.DateTime GetNextDate(int day_unused, int month_unused, int year)

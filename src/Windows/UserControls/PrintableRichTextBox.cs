@@ -13,7 +13,7 @@ namespace Veltevik.Windows.UserControls {
     /// </summary>
     protected override void WndProc(ref System.Windows.Forms.Message m) {
       int i = m.Msg;
-      if (i == 0x30 /* WM_COPY */) return; // do nothing
+      if (i == 0x0301 /* WM_COPY */) return; // do nothing
       base.WndProc(ref m);
     }
   }
