@@ -45,7 +45,7 @@ namespace Veltevik.Tests
                 DriveComboBox combo = new DriveComboBox();
                 form.Controls.Add(combo);
                 combo.InitList(new RefuseAll());
-                Assert.Equal(0, combo.Properties.Items.Count);
+                Assert.Empty(combo.Properties.Items);
                 Assert.Null(combo.SelectedDrive);
             }
         }
