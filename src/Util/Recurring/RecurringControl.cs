@@ -144,13 +144,12 @@ namespace Veltevik.Util.Recurring {
       this.ResumeLayout(false);
     }
 
-    private static Label AddLabel(Control parent, string text, int x, int y) {
+    private static void AddLabel(Control parent, string text, int x, int y) {
       Label label = new Label();
       label.Text = text;
       label.AutoSize = true;
       label.Location = new Point(x, y);
       parent.Controls.Add(label);
-      return label;
     }
 
     private static RadioButton AddRadio(Control parent, string name, string text, int x, int y) {
