@@ -24,6 +24,7 @@ namespace Veltevik.Tests
         [InlineData("Daily", "<Daily DayCount=\"3\"/>", "2026-01-05", "2026-01-06", "2026-01-08")]
         [InlineData("Daily", "<Daily Weekdays=\"true\"/>", "2026-01-05", "2026-01-05", "2026-01-06")]
         [InlineData("Weekly", "<Weekly Weeks=\"1\" Days=\"1;3;5\"/>", "2026-01-05", "2026-01-05", "2026-01-07")]
+        [InlineData("Weekly", "<Weekly Weeks=\"2\" Days=\"2;4\"/>", "2026-12-01", "2026-12-03", "2026-12-15")]
         [InlineData("Monthly", "<Monthly DayCount=\"15\" MonthCount=\"2\"/>", "2026-01-01", "2026-01-20", "2026-03-15")]
         [InlineData("MonthlyDay", "<MonthlyDay WeekCount=\"Second\" Day=\"Tuesday\" MonthCount=\"1\"/>", "2026-01-01", "2026-01-20", "2026-02-10")]
         [InlineData("MonthlyDay", "<MonthlyDay WeekCount=\"Last\" Day=\"Friday\" MonthCount=\"1\"/>", "2026-01-01", "2026-01-01", "2026-01-30")]

@@ -21,19 +21,17 @@ namespace Veltevik.Util.Recurring
 
         protected override double GetDaysIncrement(System.DateTime last)
         {
-            // find the next matching day from last, once for each week.
+            // find the next matching day from last; when that leaves last's week (weeks run
+            // Sunday to Saturday, as DAYS numbers them), skip the weeks in between.
             int weeks = int.Parse(this.Weeks);
             if (days == null)
             {
                 days = GetDays();
             }
-            double inc = 0;
-            for (int i = 0; i < weeks; i++)
+            double inc = GetDaysIncrementByDay(days, last);
+            if ((int)last.DayOfWeek + inc >= 7)
             {
-                // find next day in the days format
-                double next = GetDaysIncrementByDay(days, last);
-                last = last.AddDays(next);
-                inc += next;
+                inc += 7 * (weeks - 1);
             }
             return inc;
         }
