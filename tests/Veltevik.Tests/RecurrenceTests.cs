@@ -26,9 +26,11 @@ namespace Veltevik.Tests
         [InlineData("Weekly", "<Weekly Weeks=\"1\" Days=\"1;3;5\"/>", "2026-01-05", "2026-01-05", "2026-01-07")]
         [InlineData("Weekly", "<Weekly Weeks=\"2\" Days=\"2;4\"/>", "2026-12-01", "2026-12-03", "2026-12-15")]
         [InlineData("Monthly", "<Monthly DayCount=\"15\" MonthCount=\"2\"/>", "2026-01-01", "2026-01-20", "2026-03-15")]
+        [InlineData("Monthly", "<Monthly DayCount=\"31\" MonthCount=\"1\"/>", "2026-01-01", "2026-02-01", "2026-02-28")]
         [InlineData("MonthlyDay", "<MonthlyDay WeekCount=\"Second\" Day=\"Tuesday\" MonthCount=\"1\"/>", "2026-01-01", "2026-01-20", "2026-02-10")]
         [InlineData("MonthlyDay", "<MonthlyDay WeekCount=\"Last\" Day=\"Friday\" MonthCount=\"1\"/>", "2026-01-01", "2026-01-01", "2026-01-30")]
         [InlineData("Yearly", "<Yearly Month=\"3\" DayCount=\"15\"/>", "2024-01-01", "2024-04-01", "2025-03-15")]
+        [InlineData("Yearly", "<Yearly Month=\"2\" DayCount=\"29\"/>", "2024-01-01", "2024-03-01", "2025-02-28")]
         [InlineData("YearlyDay", "<YearlyDay WeekCount=\"First\" Day=\"Monday\" Month=\"9\"/>", "2024-01-01", "2024-10-01", "2025-09-01")]
         public void NextDueDatePerType(string type, string element, string start, string now, string expected)
         {

@@ -28,7 +28,8 @@ namespace Veltevik.Util.Recurring
         protected override System.DateTime GetNextDate(int day_unused, int month, int year)
         {
             int day = int.Parse(DayCount);
-            return new System.DateTime(year, month, day);
+            // A day past the month's end, such as 31 in April, falls on its last day.
+            return new System.DateTime(year, month, Math.Min(day, DateTime.DaysInMonth(year, month)));
         }
     }
 }

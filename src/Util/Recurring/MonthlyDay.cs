@@ -32,7 +32,7 @@ namespace Veltevik.Util.Recurring
             // monthcount is after the current month.
             int monthcount = int.Parse(MonthCount);
             month = month + monthcount - 1;
-            if (month > 12)
+            while (month > 12)
             {
                 year++;
                 month = month - 12;

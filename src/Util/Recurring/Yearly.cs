@@ -27,7 +27,8 @@ namespace Veltevik.Util.Recurring
         {
             int month = int.Parse(Month);
             int day = int.Parse(DayCount);
-            return new System.DateTime(year, month, day);
+            // A day past the month's end, such as 29 February in a common year, falls on its last day.
+            return new System.DateTime(year, month, Math.Min(day, DateTime.DaysInMonth(year, month)));
         }
     }
 }
