@@ -54,8 +54,10 @@ namespace Veltevik.Windows.UserControls {
               // This is the position of the image just added, for example 0 for the first icon.
               index = iconDict.Count - 1; 
             }
-            else
+            else {
               index = Convert.ToInt32(iconDict[shinfo.iIcon]);
+              User32API.DestroyIcon(shinfo.hIcon);
+            }
             DevExpress.XtraEditors.Controls.ImageComboBoxItem add = new DevExpress.XtraEditors.Controls.ImageComboBoxItem(shinfo.szDisplayName, d, index);
             this.Properties.Items.Add(add);
           }

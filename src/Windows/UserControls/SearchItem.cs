@@ -172,11 +172,11 @@ namespace Veltevik.Windows.UserControls
         {
             get
             {
-                // Visible, Default and Order are written into the SQL as literals, and Handler as
-                // its enum name in double quotes. Only name, url and icon are bound, in that
-                // order.
+                // The stored visible flag, Default and Order are written into the SQL as literals,
+                // and Handler as its enum name in double quotes. Only name, url and icon are bound,
+                // in that order.
                 return "Insert Into tblSearchProviders ([name], [url], [visible], [processhandler], [default], [icon], [order])" +
-                    "Values (?, ?, " + this.Visible + ", \"" + this.Handler + "\", " + this.Default + ", ?, " + this.Order + ")";
+                    "Values (?, ?, " + this.m_bvisible + ", \"" + this.Handler + "\", " + this.Default + ", ?, " + this.Order + ")";
             }
         }
 
@@ -186,7 +186,7 @@ namespace Veltevik.Windows.UserControls
             {
                 // An order below 1 is saved as 10, so 0 becomes 10. An insert writes Order
                 // unchanged.
-                return "Update tblSearchProviders set url=?, visible=" + this.Visible + ", [default]=" + this.Default + ", [order]=" + (this.Order < 1 ? 10 : this.Order)
+                return "Update tblSearchProviders set url=?, visible=" + this.m_bvisible + ", [default]=" + this.Default + ", [order]=" + (this.Order < 1 ? 10 : this.Order)
                     + " Where name=?";
             }
         }
