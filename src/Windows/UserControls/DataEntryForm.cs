@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using System.Resources;
 using System.Runtime.InteropServices;
 
 
@@ -125,8 +124,6 @@ namespace Veltevik.Windows.UserControls
 
 			_helpUrl = helpUrl;
 
-			ResourceManager resman = new ResourceManager(typeof(DataEntryForm));
-
 			// _helpUrl is already stored when this throws.
 			if (image == null)
 				throw new ApplicationException("Default image not found.");
@@ -161,8 +158,6 @@ namespace Veltevik.Windows.UserControls
             titleLocation = lblTitle.Location;
 
             _helpUrl = helpUrl;
-
-            ResourceManager resman = new ResourceManager(typeof(DataEntryForm));
 
             if (image == null)
                 throw new ApplicationException("Default image not found.");
