@@ -42,7 +42,7 @@ namespace Veltevik.Windows.UserControls
 		private System.Windows.Forms.Panel	pnlBottomMiddle;
 		private System.Windows.Forms.Panel	pnlBottomLeft;
 		private System.Windows.Forms.Panel	pnlLeftTop;
-		private System.Windows.Forms.Panel	pnlLeftMidddle;
+		private System.Windows.Forms.Panel	pnlLeftMiddle;
 		private System.Windows.Forms.Panel	pnlLeftBottom;
 		private System.Windows.Forms.Panel	pnlRight;
 		private System.Windows.Forms.Panel	pnlRightBottom;
@@ -79,7 +79,7 @@ namespace Veltevik.Windows.UserControls
 						pnlBottomRight,
 						pnlLeft,
 						pnlLeftTop,
-						pnlLeftMidddle,
+						pnlLeftMiddle,
 						pnlLeftBottom,
 						pnlRight,
 						pnlRightTop,
@@ -212,7 +212,7 @@ namespace Veltevik.Windows.UserControls
             this.pnlTopRight = new System.Windows.Forms.Panel();
             this.pnlTopLeft = new System.Windows.Forms.Panel();
             this.pnlLeft = new System.Windows.Forms.Panel();
-            this.pnlLeftMidddle = new System.Windows.Forms.Panel();
+            this.pnlLeftMiddle = new System.Windows.Forms.Panel();
             this.pnlLeftBottom = new System.Windows.Forms.Panel();
             this.pnlLeftTop = new System.Windows.Forms.Panel();
             this.pnlBottom = new System.Windows.Forms.Panel();
@@ -372,7 +372,7 @@ namespace Veltevik.Windows.UserControls
             // 
             // pnlLeft
             // 
-            this.pnlLeft.Controls.Add(this.pnlLeftMidddle);
+            this.pnlLeft.Controls.Add(this.pnlLeftMiddle);
             this.pnlLeft.Controls.Add(this.pnlLeftBottom);
             this.pnlLeft.Controls.Add(this.pnlLeftTop);
             this.pnlLeft.Dock = System.Windows.Forms.DockStyle.Left;
@@ -381,14 +381,14 @@ namespace Veltevik.Windows.UserControls
             this.pnlLeft.Size = new System.Drawing.Size(5, 400);
             this.pnlLeft.TabIndex = 5;
             // 
-            // pnlLeftMidddle
+            // pnlLeftMiddle
             // 
-            this.pnlLeftMidddle.BackColor = System.Drawing.Color.Black;
-            this.pnlLeftMidddle.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.pnlLeftMidddle.Location = new System.Drawing.Point(0, 24);
-            this.pnlLeftMidddle.Name = "pnlLeftMidddle";
-            this.pnlLeftMidddle.Size = new System.Drawing.Size(5, 352);
-            this.pnlLeftMidddle.TabIndex = 2;
+            this.pnlLeftMiddle.BackColor = System.Drawing.Color.Black;
+            this.pnlLeftMiddle.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlLeftMiddle.Location = new System.Drawing.Point(0, 24);
+            this.pnlLeftMiddle.Name = "pnlLeftMiddle";
+            this.pnlLeftMiddle.Size = new System.Drawing.Size(5, 352);
+            this.pnlLeftMiddle.TabIndex = 2;
             // 
             // pnlLeftBottom
             // 
@@ -608,8 +608,8 @@ namespace Veltevik.Windows.UserControls
 			pnlTopMiddle.MouseLeave -= new System.EventHandler(resetMouse);
 			pnlBottomMiddle.MouseEnter -= new System.EventHandler(NS_MouseEnter);
 			pnlBottomMiddle.MouseLeave -= new System.EventHandler(resetMouse);
-			pnlLeftMidddle.MouseEnter -= new System.EventHandler(WE_MouseEnter);
-			pnlLeftMidddle.MouseLeave -= new System.EventHandler(resetMouse);
+			pnlLeftMiddle.MouseEnter -= new System.EventHandler(WE_MouseEnter);
+			pnlLeftMiddle.MouseLeave -= new System.EventHandler(resetMouse);
 			pnlRightMiddle.MouseEnter -= new System.EventHandler(WE_MouseEnter);
 			pnlRightMiddle.MouseLeave -= new System.EventHandler(resetMouse);
 
@@ -646,8 +646,8 @@ namespace Veltevik.Windows.UserControls
 			pnlTopMiddle.MouseLeave += new System.EventHandler(resetMouse);
 			pnlBottomMiddle.MouseEnter += new System.EventHandler(NS_MouseEnter);
 			pnlBottomMiddle.MouseLeave += new System.EventHandler(resetMouse);
-			pnlLeftMidddle.MouseEnter += new System.EventHandler(WE_MouseEnter);
-			pnlLeftMidddle.MouseLeave += new System.EventHandler(resetMouse);
+			pnlLeftMiddle.MouseEnter += new System.EventHandler(WE_MouseEnter);
+			pnlLeftMiddle.MouseLeave += new System.EventHandler(resetMouse);
 			pnlRightMiddle.MouseEnter += new System.EventHandler(WE_MouseEnter);
 			pnlRightMiddle.MouseLeave += new System.EventHandler(resetMouse);
 
