@@ -56,8 +56,7 @@ namespace Veltevik.Util.Recurring
                 }
                 // The gap is measured from the anchor, not from the candidate, so any shift
                 // GetNextDate applies does not carry into later cycles.
-                double sub = GetDaysIncrement(next);
-                next = next.AddDays(sub);
+                next = next.AddDays(GetDaysIncrement(next));
             }
         }
 

@@ -12,8 +12,7 @@ namespace Veltevik.Windows.UserControls {
     /// copied that way.
     /// </summary>
     protected override void WndProc(ref System.Windows.Forms.Message m) {
-      int i = m.Msg;
-      if (i == 0x0301 /* WM_COPY */) return; // do nothing
+      if (m.Msg == 0x0301 /* WM_COPY */) return; // do nothing
       base.WndProc(ref m);
     }
   }

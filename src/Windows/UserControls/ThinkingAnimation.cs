@@ -269,9 +269,8 @@ namespace Veltevik.Windows.UserControls {
 		private void timer1_Tick(object sender, EventArgs e) {
 			colors[selected].Visible = false;
 			selected++;
-			// Wraps after the sixth icon, so index 5 advances back to 0. The bound must match the
-			// length of colors.
-			if (selected >= 6) {
+			// Wraps after the last icon, so index 5 advances back to 0.
+			if (selected >= colors.Length) {
 				selected = 0;
 			}
 			colors[selected].Visible = true;
